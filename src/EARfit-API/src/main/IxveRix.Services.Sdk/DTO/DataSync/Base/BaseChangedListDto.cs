@@ -1,0 +1,9 @@
+using System;
+
+namespace IxveRix.Services.Sdk.DTO.DataSync.Base
+{
+    public class BaseChangedListDto
+    {
+        public DateTime SyncDate { get; set; }
+    }
+}

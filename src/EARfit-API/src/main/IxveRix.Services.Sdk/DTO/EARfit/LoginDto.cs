@@ -1,0 +1,9 @@
+namespace IxveRix.Services.Sdk.DTO.EARfit
+{
+    public sealed class LoginDto
+    {
+        public string Username { get; set; }
+
+        public string Password { get; set; }
+    }
+}

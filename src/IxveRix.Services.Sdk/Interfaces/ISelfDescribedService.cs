@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using IxveRix.Services.Sdk.DTO;
+
+namespace IxveRix.Services.Sdk.Interfaces
+{
+    public interface ISelfDescribedService
+    {
+        Task<ServiceDescriptionDto> GetDescriptionAsync(string token);
+    }
+}
