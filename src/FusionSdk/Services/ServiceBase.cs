@@ -50,18 +50,18 @@ namespace IxveRix.Services.Sdk.Services
 		/// <summary>
 		/// Sends a request to the web API without the response data.
 		/// </summary>
-		/// <param name="relativeUri">The relative URI.</param>
-		/// <param name="method">The method.</param>
+		/// <param name="requestUri">The relative URI.</param>
+		/// <param name="httpMethod">The method.</param>
 		/// <param name="token">The token.</param>
-		/// <param name="requestData">The request data.</param>
+		/// <param name="content">The request data.</param>
 		/// <returns></returns>
 		protected Task SendRequestAsync(
-			string relativeUri,
-			HttpMethod method,
-			string token,
-			object requestData = null)
+			string requestUri,
+			HttpMethod httpMethod,
+			string token = null,
+			object content = null)
 		{
-			return _apiClient.SendRawRequestAsync(relativeUri, method, token, requestData);
+			return _apiClient.SendRawRequestAsync(requestUri, httpMethod, token, content);
 		}
 
 
@@ -87,18 +87,18 @@ namespace IxveRix.Services.Sdk.Services
 		/// Sends a request to the web API with the response data.
 		/// </summary>
 		/// <typeparam name="TResponseData">The type of the data in the response</typeparam>
-		/// <param name="relativeUri">The relative URI.</param>
-		/// <param name="method">The method.</param>
+		/// <param name="requestUri">The relative URI.</param>
+		/// <param name="httpMethod">The method.</param>
 		/// <param name="token">The token.</param>
-		/// <param name="requestData">The request data.</param>
+		/// <param name="content">The request data.</param>
 		/// <returns></returns>
 		protected Task<TResponseData> SendRequestAsync<TResponseData>(
-			string relativeUri,
-			HttpMethod method,
+			string requestUri,
+			HttpMethod httpMethod,
 			string token = null,
-			object requestData = null)
+			object content = null)
 		{
-			return _apiClient.SendRawRequestAsync<TResponseData>(relativeUri, method, token, requestData);
+			return _apiClient.SendRawRequestAsync<TResponseData>(requestUri, httpMethod, token, content);
 		}
 
 

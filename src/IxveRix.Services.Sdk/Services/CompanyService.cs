@@ -222,7 +222,7 @@ namespace IxveRix.Services.Sdk.Services
 
         public async Task<IReadOnlyCollection<AreaDto>> GetAreaListForOrgUnitAsync(string token, Guid orgUnitGuid)
         {
-            var apiMethod = $"AreaListForOrgUnit{orgUnitGuid}";
+            var apiMethod = $"AreaListForOrgUnit/{orgUnitGuid}";
             return await SendRequestAsync<IReadOnlyCollection<AreaDto>>(apiMethod, HttpMethod.Post, token);
         }
 

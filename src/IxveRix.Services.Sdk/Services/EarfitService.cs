@@ -2,6 +2,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using IxveRix.Services.Sdk.DTO;
+using IxveRix.Services.Sdk.DTO.EARfit;
 using IxveRix.Services.Sdk.Interfaces;
 using IxveRix.Services.Sdk.DTO.Helix;
 

@@ -34,7 +34,7 @@ namespace IxveRix.Services.Sdk
         /// <summary>
         /// use this with gets where a binary file is returned
         /// </summary>
-        Task<(byte[] content, string contentType)> GetArtifactContentAsync(string relativeUri, HttpMethod method, string token);
+        Task<(byte[] Content, string ContentTypeString)> GetArtifactContentAsync(string relativeUri, HttpMethod method, string token);
     }
 
 }

@@ -1,4 +1,5 @@
 using IxveRix.Services.Sdk.DTO;
+using IxveRix.Services.Sdk.DTO.EARfit;
 using IxveRix.Services.Sdk.DTO.DataSync;
 using System;
 using System.Collections.Generic;

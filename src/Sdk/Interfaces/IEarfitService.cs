@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using IxveRix.Services.Sdk.DTO;
+using IxveRix.Services.Sdk.DTO.EARfit;
 using IxveRix.Services.Sdk.DTO.Helix;
 
 namespace IxveRix.Services.Sdk.Interfaces

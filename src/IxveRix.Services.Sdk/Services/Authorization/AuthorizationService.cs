@@ -1,4 +1,5 @@
 using IxveRix.Services.Sdk.DTO;
+using IxveRix.Services.Sdk.DTO.EARfit;
 using IxveRix.Services.Sdk.Interfaces;
 
 using System;

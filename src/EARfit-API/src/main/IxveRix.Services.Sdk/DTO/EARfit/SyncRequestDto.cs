@@ -12,7 +12,7 @@ namespace IxveRix.Services.Sdk.DTO.EARfit
 
         public OperatorDto[] Operators { get; set; }
 
-        public FitTestDto[] FitTests { get; set; }
+        public FitTestResultDto[] FitTests { get; set; }
 
         public SessionDto[] Sessions { get; set; }
 

@@ -15,7 +15,7 @@ namespace IxveRix.Services.Sdk.DTO.EARfit
             MicrophoneResponseDtos = new List<SyncMultiStatusResponseDto<MicrophoneDto, Guid>>();
             SpeakerResponseDtos = new List<SyncMultiStatusResponseDto<SpeakerDto, Guid>>();
             SessionResponseDtos = new List<SyncMultiStatusResponseDto<SessionDto, Guid>>();
-            FittestResponseDtos = new List<SyncMultiStatusResponseDto<FitTestDto, Guid>>();
+            FittestResponseDtos = new List<SyncMultiStatusResponseDto<FitTestResultDto, Guid>>();
         }
 
         public int SucceededCount { get; set; }
@@ -41,6 +41,6 @@ namespace IxveRix.Services.Sdk.DTO.EARfit
 
         public ICollection<SyncMultiStatusResponseDto<SessionDto, Guid>> SessionResponseDtos { get; set; }
 
-        public ICollection<SyncMultiStatusResponseDto<FitTestDto, Guid>> FittestResponseDtos { get; set; }
+        public ICollection<SyncMultiStatusResponseDto<FitTestResultDto, Guid>> FittestResponseDtos { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 namespace IxveRix.Services.Sdk.DTO.EARfit
 {
-    public sealed class LoginDto
+    public sealed class LoginDataDto
     {
         public string Username { get; set; }
 

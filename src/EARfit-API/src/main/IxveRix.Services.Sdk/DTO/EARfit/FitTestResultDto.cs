@@ -3,7 +3,7 @@ using System;
 
 namespace IxveRix.Services.Sdk.DTO.EARfit
 {
-    public sealed class FitTestDto: AuditableDto<Guid>
+    public sealed class FitTestResultDto: AuditableDto<Guid>
     {
         public Guid CompanyGuid { get; set; }
 

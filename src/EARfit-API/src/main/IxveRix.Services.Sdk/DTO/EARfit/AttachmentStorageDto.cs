@@ -1,0 +1,6 @@
+namespace IxveRix.Services.Sdk.DTO.EARfit
+{
+    public sealed class AttachmentStorageDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace IxveRix.Services.Sdk.DTO
+{
+    public sealed class CustodyEquipmentDto
+    {
+        public Guid EquipmentGuid { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace IxveRix.Services.Sdk.DTO
+{
+    public sealed class CustodyWorkerDto
+    {
+        public Guid WorkerGuid { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IxveRix.Services.Sdk.DTO
+{
+    public sealed class EulasView
+    {
+        public EulaNotification[] Eulas { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IxveRix.Services.Sdk.DTO
+{
+    public sealed class RegisterAppDto
+    {
+        public string ApplicationName { get; set; }
+    }
+}

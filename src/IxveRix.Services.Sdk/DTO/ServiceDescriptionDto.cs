@@ -1,0 +1,9 @@
+namespace IxveRix.Services.Sdk.DTO
+{
+    public sealed class ServiceDescriptionDto
+    {
+        public string Name { get; set; }
+
+        public string Version { get; set; }
+    }
+}

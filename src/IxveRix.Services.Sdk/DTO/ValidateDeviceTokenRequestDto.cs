@@ -1,0 +1,9 @@
+namespace IxveRix.Services.Sdk.DTO
+{
+    public sealed class ValidateDeviceTokenRequestDto
+    {
+        public string DeviceSerial { get; set; }
+
+        public string DeviceToken { get; set; }
+    }
+}
