@@ -243,7 +243,10 @@ namespace IxveRix.Backend.Stub
             Store.ChangedSince(kind, new DateTime(long.Parse(ticks), DateTimeKind.Utc)).Select(entry =>
             {
                 var sync = new JObject { ["Type"] = entry.Change };
-                foreach (var (syncField, field) in fields) sync[syncField] = entry.Value[field];
+                foreach (var (syncField, field) in fields.Where(x => entry.Value[x.Field] is JValue { Type: not JTokenType.Null }))
+                {
+                    sync[syncField] = entry.Value[field];
+                }
                 return sync;
             });
     }

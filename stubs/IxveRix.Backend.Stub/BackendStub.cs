@@ -60,6 +60,7 @@ namespace IxveRix.Backend.Stub
             }
 
             AddAuthorizationRoutes();
+            AddCompanyRoutes();
         }
 
         public static WebApplication Create(string[] args, BackendStub backend = null)
