@@ -61,6 +61,7 @@ namespace IxveRix.Backend.Stub
 
             AddAuthorizationRoutes();
             AddCompanyRoutes();
+            AddWorkerRoutes();
         }
 
         public static WebApplication Create(string[] args, BackendStub backend = null)
