@@ -62,6 +62,7 @@ namespace IxveRix.Backend.Stub
             AddAuthorizationRoutes();
             AddCompanyRoutes();
             AddWorkerRoutes();
+            AddProductRoutes();
         }
 
         public static WebApplication Create(string[] args, BackendStub backend = null)
@@ -133,6 +134,7 @@ namespace IxveRix.Backend.Stub
             context.Response.StatusCode = status;
             if (status != 200)
             {
+                context.Response.ContentType = "text/plain";
                 await context.Response.WriteAsync((string)answer);
             }
             else if (answer is ValueTuple<byte[], string> file)
