@@ -63,6 +63,7 @@ namespace IxveRix.Backend.Stub
             AddCompanyRoutes();
             AddWorkerRoutes();
             AddProductRoutes();
+            AddEquipmentRoutes();
         }
 
         public static WebApplication Create(string[] args, BackendStub backend = null)
