@@ -64,6 +64,7 @@ namespace IxveRix.Backend.Stub
             AddWorkerRoutes();
             AddProductRoutes();
             AddEquipmentRoutes();
+            AddKeyVaultRoutes();
         }
 
         public static WebApplication Create(string[] args, BackendStub backend = null)
@@ -101,7 +102,7 @@ namespace IxveRix.Backend.Stub
         {
             var request = context.Request;
             string[] segments = request.Path.Value.Split('/', StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString).ToArray();
-            var stubRequest = new StubRequest { Root = $"{request.Scheme}://{request.Host}/" };
+            var stubRequest = new StubRequest { Root = $"{request.Scheme}://{request.Host}/", Query = request.Query };
             object answer;
             int status = 200;
             try

@@ -16,6 +16,8 @@ namespace IxveRix.Backend.Stub
 
         public IFormCollection Form { get; set; }
 
+        public IQueryCollection Query { get; set; }
+
         public BackendStub.Session Session { get; set; }
 
         public JObject User => Session.User;
