@@ -142,12 +142,7 @@ namespace IxveRix.Backend.Stub
             On("GET", a + "ObfuscatedDomains", r => Store.All("users").Select(Domain).Where(x => x != null).Distinct()
                 .Select(x => new { Domain = x[0] + new string('*', x.LastIndexOf('.') - 1) + x.Substring(x.LastIndexOf('.')) }), anonymous: true);
             On("GET", a + "Device/{serial}", r => Store.Get("devices", "DeviceSerial", r["serial"]));
-            On("POST", a + "Device", r =>
-            {
-                var known = Store.Find("devices", "DeviceSerial", (string)r.Object["DeviceSerial"]);
-                if (known == null) Store.Add("devices", r.Object, null); else Store.Replace("devices", "DeviceSerial", r.Object);
-                return true;
-            });
+            On("POST", a + "Device", r => Upsert("devices", "DeviceSerial", r.Object) != null);
             On("GET", a + "Device/{company}/{product}", r => Store.Where("devices", "CompanyGuid", r["company"]).Where(x => Store.Same(x["ProductId"], r["product"])));
             On("GET", a + "CompanyByUser/{name}/{module}", r =>
             {

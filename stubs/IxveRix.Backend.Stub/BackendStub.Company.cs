@@ -117,12 +117,7 @@ namespace IxveRix.Backend.Stub
             Crud(c + "AreaTag", "areaTags", "AreaTagGuid");
 
             On("GET", c + "CompanyConfiguration/{company}", r => Store.Get("companyConfigs", "CompanyGuid", r["company"]));
-            On("PUT", c + "CompanyConfiguration", r =>
-            {
-                if (Store.Find("companyConfigs", "CompanyGuid", (string)r.Object["CompanyGuid"]) == null) Store.Add("companyConfigs", r.Object, null);
-                else Store.Replace("companyConfigs", "CompanyGuid", r.Object);
-                return true;
-            });
+            On("PUT", c + "CompanyConfiguration", r => Upsert("companyConfigs", "CompanyGuid", r.Object) != null);
             On("POST", c + "AllCompanyConfigurations", r => Store.All("companyConfigs"));
 
             On("GET", c + "HierarchyElementStatusList", r => Store.All("hierarchyElementStatuses"));

@@ -104,12 +104,7 @@ namespace IxveRix.Backend.Stub
             On("GET", p + "ProductTypeByCode/{code}", r => Store.Where("productTypes", "Code", r["code"]));
 
             On("POST", p + "FirmwareUpdateList", r => Store.All("firmwareUpdates"));
-            On("PUT", p + "FirmwareUpdate", r =>
-            {
-                if (Store.Find("firmwareUpdates", "FirmwareUpdateId", (string)r.Object["FirmwareUpdateId"]) == null) Store.Add("firmwareUpdates", r.Object, "FirmwareUpdateId", intId: true);
-                else Store.Replace("firmwareUpdates", "FirmwareUpdateId", r.Object);
-                return true;
-            });
+            On("PUT", p + "FirmwareUpdate", r => Upsert("firmwareUpdates", "FirmwareUpdateId", r.Object, intId: true) != null);
             On("GET", p + "FirmwareUpdate/{id}", r => Store.Get("firmwareUpdates", "FirmwareUpdateId", r["id"]));
             On("GET", p + "FirmwareUpdateStatus/{device}/{user}/{equipment}/{update}", r => Store.Where("firmwareStatuses", "DeviceUuid", r["device"])
                 .FirstOrDefault(x => Store.Same(x["UserGuid"], r["user"]) && Store.Same(x["EquipmentUuid"], r["equipment"]) && Store.Same(x["FirmwareUpdateId"], r["update"]))

@@ -139,13 +139,6 @@ namespace IxveRix.Backend.Stub
             return true;
         }
 
-        private JObject Upsert(string kind, string idField, JObject value)
-        {
-            if (Store.Find(kind, idField, (string)value[idField]) == null) Store.Add(kind, value, idField);
-            else Store.Replace(kind, idField, value);
-            return value;
-        }
-
         private void SetCustody(string equipmentGuid, string workerGuid)
         {
             if (Store.Find("custody", "EquipmentGuid", equipmentGuid) != null) Store.Remove("custody", "EquipmentGuid", equipmentGuid);

@@ -91,6 +91,14 @@ namespace IxveRix.Backend.Stub
             On("DELETE", resource + "/{id}", r => { Store.Remove(kind, idField, r["id"]); return true; });
         }
 
+        // Replaces the stored entity with the same id, or stores it as new.
+        private JObject Upsert(string kind, string idField, JObject value, bool intId = false)
+        {
+            if (Store.Find(kind, idField, (string)value[idField]) == null) Store.Add(kind, value, idField, intId);
+            else Store.Replace(kind, idField, value);
+            return value;
+        }
+
         private string NewToken(JObject user, string companyGuid = null, string deviceSerial = null)
         {
             string token = Guid.NewGuid().ToString("N");

@@ -25,7 +25,7 @@ namespace IxveRix.Services.Sdk.Tests
 
         private async Task<(string Token, Guid UserId, string UserName)> AddUserAsync(string password = "Start-1")
         {
-            string token = (await _backend.SignInAsync()).Token;
+            string token = await _backend.TokenAsync();
             string userName = $"user{Guid.NewGuid():N}@acme.example";
             Guid userId = await _service.AddUserAsync(token, new AddUserDto { Username = userName, Password = password, CompanyGuid = CompanyGuid });
             return (token, userId, userName);
@@ -52,7 +52,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task A2_Tokens()
         {
-            string token = (await _backend.SignInAsync()).Token;
+            string token = await _backend.TokenAsync();
             string code = await _service.GetAccessCode(token);
             string codeToken = await _service.GetTokenByAccessCode(code);
             Assert.Equal(BackendFixture.UserName, (await _service.GetCurrentUserAsync(codeToken)).Username);
@@ -160,7 +160,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task A8_Modules()
         {
-            string token = (await _backend.SignInAsync()).Token;
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
 
             Assert.Equal("Helix", (await _service.GetModuleByCode(token, "HELIX")).Name);
@@ -208,7 +208,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task A11_Domains()
         {
-            string token = (await _backend.SignInAsync()).Token;
+            string token = await _backend.TokenAsync();
 
             Assert.Equal("torrador.example", (await _service.GetDomainByCompanyAsync(token, CompanyGuid)).Domain);
             Assert.Contains(await _service.GetObfuscatedDomainsAsync(), x => x.Domain == "t*******.example");
@@ -219,7 +219,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task A12_Devices()
         {
-            string token = (await _backend.SignInAsync()).Token;
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
 
             Assert.True(await _service.LogDeviceAsync(token, new DeviceInputDto { DeviceSerial = "D-1", Uuid = "u-1", CompanyGuid = company, ProductId = 7 }));

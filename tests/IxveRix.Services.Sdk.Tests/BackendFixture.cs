@@ -25,6 +25,8 @@ namespace IxveRix.Services.Sdk.Tests
         public async Task<UserDto> SignInAsync() =>
             await new AuthorizationService(Url("authorization")).LoginAsync(new LoginDataDto { Username = UserName, Password = Password });
 
+        public async Task<string> TokenAsync() => (await SignInAsync()).Token;
+
         public async Task InitializeAsync()
         {
             _app = BackendStub.Create(new[] { "--urls", "http://127.0.0.1:0" }, Backend);

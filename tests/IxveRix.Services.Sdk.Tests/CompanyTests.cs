@@ -24,12 +24,10 @@ namespace IxveRix.Services.Sdk.Tests
             _service = new CompanyService(backend.Url("company"));
         }
 
-        private async Task<string> TokenAsync() => (await _backend.SignInAsync()).Token;
-
         [Fact]
         public async Task C1_Companies()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid child = await _service.CreateCompanyAsync(token, new CompanyDto { Name = "Acme", ParentCompanyGuid = Torrador });
             CompanyDto created = await _service.GetCompanyAsync(token, child);
 
@@ -48,7 +46,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C2_CompanyLogo()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             byte[] image = Encoding.ASCII.GetBytes("PNG image");
 
             string fileName = await _service.UpdateLogo(token, Torrador, "logo.png", new MemoryStream(image));
@@ -64,7 +62,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C3_ReferenceLists()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
 
             Assert.Equal(2, (await _service.GetCountryListAsync(token)).Count);
             Assert.Equal(new[] { "MN", "TX" }, (await _service.GetCountryStateListAsync(token, "US")).Select(x => x.StateCode));
@@ -74,7 +72,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C4_OrgUnits()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid first = await _service.CreateOrgUnitForCompanyAsync(token, company, new OrgUnitDto { Name = "Plant" });
             Guid second = await _service.CreateOrgUnitAsync(token, new OrgUnitDto { CompanyGuid = company, Name = "Office" });
@@ -94,7 +92,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C5_OrgUnitTypes()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid id = await _service.CreateOrgUnitTypeAsync(token, new OrgUnitTypeDto { CompanyGuid = company, Name = "Division" });
 
@@ -109,7 +107,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C6_Areas()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             var orgUnit = Guid.NewGuid();
             Guid hall = await _service.CreateAreaForCompanyAsync(token, company, new AreaDto { Name = "Hall", OrgUnitGuid = orgUnit });
@@ -130,7 +128,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C7_AreaTypes()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid id = await _service.CreateAreaTypeAsync(token, new AreaTypeDto { CompanyGuid = company, Name = "Noisy" });
             await _service.CreateAreaTypeAsync(token, new AreaTypeDto { CompanyGuid = Guid.NewGuid(), Name = "Quiet" });
@@ -146,7 +144,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C8_Locations()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid first = await _service.CreateLocationForCompanyAsync(token, company, new LocationDto { Name = "North" });
             Guid second = await _service.CreateLocationAsync(token, new LocationDto { CompanyGuid = Guid.NewGuid(), Name = "South" });
@@ -162,7 +160,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C9_LocationTypes()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid id = await _service.CreateLocationTypeAsync(token, new LocationTypeDto { CompanyGuid = company, Name = "Site" });
 
@@ -176,7 +174,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C10_SiteHierarchy()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid siteGuid = Guid.NewGuid(), hallGuid = Guid.NewGuid(), bayGuid = Guid.NewGuid();
             var tree = new[]
@@ -208,7 +206,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C11_Beacons()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid area = await _service.CreateAreaAsync(token, new AreaDto { CompanyGuid = Torrador, Name = "Gate" });
             Guid beacon = await _service.CreateBeaconAsync(token, new BeaconDto { AreaGuid = area, Namespace = "ns-1" });
 
@@ -225,7 +223,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C12_AreaTags()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var area = Guid.NewGuid();
             Guid tag = await _service.CreateAreaTagAsync(token, new AreaTagDto { AreaGuid = area, Name = "Loud" });
 
@@ -240,7 +238,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C13_CompanyConfiguration()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
 
             Assert.True(await _service.UpdateCompanyConfigurationAsync(token, new CompanyConfigDto { CompanyGuid = Torrador, Configuration = "a" }));
             Assert.True(await _service.UpdateCompanyConfigurationAsync(token, new CompanyConfigDto { CompanyGuid = Torrador, Configuration = "b" }));
@@ -253,7 +251,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C14_ConnectedAreas()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid area = await _service.CreateAreaForCompanyAsync(token, company, new AreaDto { Name = "Press" });
             Guid beacon = await _service.CreateBeaconAsync(token, new BeaconDto { AreaGuid = area, Namespace = "press" });
@@ -269,7 +267,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C15_Statuses()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid area = await _service.CreateAreaAsync(token, new AreaDto { CompanyGuid = Torrador, Name = "Store" });
             Guid location = await _service.CreateLocationAsync(token, new LocationDto { CompanyGuid = Torrador, Name = "Shed" });
             Guid orgUnit = await _service.CreateOrgUnitAsync(token, new OrgUnitDto { CompanyGuid = Torrador, Name = "Team" });
@@ -289,7 +287,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task C16_MetricsAndSync()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             long since = DateTime.UtcNow.Ticks;
             Guid area = await _service.CreateAreaAsync(token, new AreaDto { CompanyGuid = Torrador, Name = "Roof" });
             Guid location = await _service.CreateLocationAsync(token, new LocationDto { CompanyGuid = Torrador, Name = "Tower" });

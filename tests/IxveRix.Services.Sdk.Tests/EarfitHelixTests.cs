@@ -24,12 +24,10 @@ namespace IxveRix.Services.Sdk.Tests
             _helix = new HelixService(backend.Url("helix"));
         }
 
-        private async Task<string> TokenAsync() => (await _backend.SignInAsync()).Token;
-
         [Fact]
         public async Task F1_WorkerAndOperator()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var worker = new WorkerInfoDto { WorkerGuid = Guid.NewGuid(), Name = "Ann" };
 
             Assert.Equal("Ann", (await _earfit.UpdateWorkerInEARfitService(token, worker)).Name);
@@ -42,7 +40,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task F2_FitTests()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var worker = Guid.NewGuid();
             var test = new FitTestResultDto { Id = Guid.NewGuid(), Exposure = 85.5 };
 
@@ -58,7 +56,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task F3_CustomFitTests()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var worker = Guid.NewGuid();
             var model = Guid.NewGuid();
 
@@ -77,7 +75,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task F4_FitTestSummaries()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             var worker = new WorkerInfoDto { WorkerGuid = Guid.NewGuid(), CompanyGuid = company };
             await _earfit.UpdateWorkerInEARfitService(token, worker);
@@ -94,7 +92,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task H1_H2_HelixWorkersAndCounts()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             var division = Guid.NewGuid();
             int archivedBefore = await _helix.GetArchivedWorkersCountAsync(token);

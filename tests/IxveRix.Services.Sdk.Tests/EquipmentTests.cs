@@ -24,15 +24,13 @@ namespace IxveRix.Services.Sdk.Tests
             _service = new EquipmentService(backend.Url("equipment"));
         }
 
-        private async Task<string> TokenAsync() => (await _backend.SignInAsync()).Token;
-
         private Task<Guid> CreateAsync(string token, Guid company, Guid? model = null) =>
             _service.CreateEquipmentAsync(token, new EquipmentDto { CompanyGuid = company, ProductModelGuid = model ?? Guid.NewGuid(), Name = "Unit" });
 
         [Fact]
         public async Task E1_Equipment()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             var model = Guid.NewGuid();
             Guid id = await CreateAsync(token, company, model);
@@ -54,7 +52,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task E2_EquipmentStatus()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid id = await CreateAsync(token, Guid.NewGuid());
 
             Assert.Equal(new[] { "INSERVICE", "RETIRED" }, (await _service.GetEquipmentStatusListAsync(token)).Select(x => x.Code));
@@ -67,7 +65,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task E3_EquipmentTags()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid equipment = await CreateAsync(token, Guid.NewGuid());
             string tagId = Guid.NewGuid().ToString("N");
             Guid tag = await _service.CreateEquipmentTagAsync(token, new EquipmentTagDto { EquipmentGuid = equipment, TagId = tagId });
@@ -84,7 +82,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task E4_ConnectedEquipment()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             var worker = Guid.NewGuid();
             Guid hub = await CreateAsync(token, company), tool = await CreateAsync(token, company), spare = await CreateAsync(token, company);
@@ -107,7 +105,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task E5_ConnectedFilters()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid filter = await CreateAsync(token, company);
 
@@ -122,7 +120,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task E6_Sync()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             long since = DateTime.UtcNow.Ticks;
             Guid equipment = await CreateAsync(token, company);
@@ -137,7 +135,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task D1_ManagedDevices()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             var authorization = new AuthorizationService(_backend.Url("authorization"));
             var devices = new DeviceService(_backend.Url("device"));
@@ -152,7 +150,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task R1_ApplicationRegistry()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var apps = new AppService(_backend.Url("app"));
 
             Assert.True(await apps.RegisterAsync(token, new RegisterAppDto { ApplicationName = "Fitter" }));
@@ -162,7 +160,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task M1_EMail()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var diagnostic = new DiagnosticService(_backend.Url("diagnostic"));
 
             await diagnostic.SendEMailAsync(token, new EMailDto { To = "ops@torrador.example", Subject = "Report", Body = "All well" });
@@ -174,7 +172,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task X1_DosimetryImport()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var dosimeter = new DosimeterService(_backend.Url("dosimeter"));
             string fileName = await new CompanyService(_backend.Url("company"))
                 .UpdateLogo(token, Guid.Parse("c0000000-0000-4000-8000-000000000001"), "levels.csv", new MemoryStream(Encoding.UTF8.GetBytes("85.1\n90.4\n\n88.0\n")));

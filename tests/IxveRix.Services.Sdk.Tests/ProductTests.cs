@@ -23,15 +23,13 @@ namespace IxveRix.Services.Sdk.Tests
             _service = new ProductService(backend.Url("product"));
         }
 
-        private async Task<string> TokenAsync() => (await _backend.SignInAsync()).Token;
-
         private Task<Guid> ModelAsync(string token, int type, Guid? company = null, string sku = null) => _service.CreateProductModelAsync(token,
             new ProductModelDto { ProductTypeId = type, CompanyGuid = company ?? Guid.NewGuid(), Sku = sku ?? Guid.NewGuid().ToString("N"), ModelNumber = "M" + sku, Name = "Model " + sku });
 
         [Fact]
         public async Task P1_ProductModels()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             string sku = Guid.NewGuid().ToString("N");
             Guid id = await ModelAsync(token, 6, company, sku);
@@ -59,7 +57,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P2_ProductModelSearch()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid earmuff = await ModelAsync(token, 2, company, "E" + company);
 
@@ -76,7 +74,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P3_Favourites()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid company = (await _backend.SignInAsync()).CompanyGuid;
             Guid model = await ModelAsync(token, 3);
 
@@ -91,7 +89,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P4_Manufacturers()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid parent = await _service.CreateManufacturerAsync(token, new ManufacturerDto { CompanyGuid = company, Name = "Parent" });
             Guid child = await _service.CreateManufacturerAsync(token, new ManufacturerDto { CompanyGuid = company, ParentManufacturerGuid = parent, Name = "Child" });
@@ -109,7 +107,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P5_HearingProtection()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid earmuff = await ModelAsync(token, 2), banded = await ModelAsync(token, 4), respirator = await ModelAsync(token, 5);
             await _service.CreateProductModelAttributeAsync(token, new AttributeDto { ProductModelGuid = earmuff, AttributeTypeId = 1, Value = "COMMUNICATION" });
 
@@ -125,7 +123,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P6_Properties()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid model = await ModelAsync(token, 2);
             Guid id = await _service.CreatProductModelPropertyAsync(token, new ProductPropertyDto { ProductModelGuid = model, PropertyTypeCode = "NRR", Value = "30" });
 
@@ -140,7 +138,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P7_Attributes()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid model = await ModelAsync(token, 2);
             int country = (await _service.GetAttributeTypeByCodeAsync(token, IxveRixCodes.AttributeTypes.Country)).AttributeTypeId;
             Guid us = await _service.CreateProductModelAttributeAsync(token, new AttributeDto { ProductModelGuid = model, AttributeTypeId = country, Value = "US" });
@@ -156,7 +154,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P8_Artifacts()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid model = await ModelAsync(token, 2);
             var artifactGuid = Guid.NewGuid();
             int id = await _service.CreateProductModelArtifactAsync(token, new ArtifactDto { ArtifactGuid = artifactGuid, ProductModelGuid = model, FileName = "a.pdf" });
@@ -176,7 +174,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P9_ProductImages()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid model = await ModelAsync(token, 2);
             byte[] image = Encoding.ASCII.GetBytes("JPEG image");
 
@@ -191,7 +189,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P10_ProductTypes()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             await ModelAsync(token, 3);
 
             Assert.Equal(6, (await _service.GetProductTypeListAsync(token)).Count);
@@ -207,7 +205,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P11_Firmware()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid model = await ModelAsync(token, 2);
             Assert.True(await _service.UpdateFirmwareAsync(token, new FirmwareUpdateDto { ProductModelGuid = model, Version = "2.1" }));
             int update = (await _service.GetFirmwareUpdateListAsync(token)).Single(x => x.ProductModelGuid == model).FirmwareUpdateId;
@@ -226,7 +224,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task P12_Sync()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid model = await ModelAsync(token, 2, company);
             long since = DateTime.UtcNow.Ticks;

@@ -19,7 +19,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task EveryServiceIsAliveAndDescribesItself()
         {
-            string token = (await _backend.SignInAsync()).Token;
+            string token = await _backend.TokenAsync();
             var services = new (string Name, IAlive Service)[]
             {
                 ("authorization", new AuthorizationService(_backend.Url("authorization"))),

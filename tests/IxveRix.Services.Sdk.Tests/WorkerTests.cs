@@ -21,15 +21,13 @@ namespace IxveRix.Services.Sdk.Tests
             _service = new WorkerService(backend.Url("worker"));
         }
 
-        private async Task<string> TokenAsync() => (await _backend.SignInAsync()).Token;
-
         private Task<Guid> CreateAsync(string token, string identifier, Guid? company = null) =>
             _service.CreateWorkerAsync(token, new WorkerDto { CompanyGuid = company ?? Guid.NewGuid(), Identifier = identifier, Name = identifier });
 
         [Fact]
         public async Task W1_Workers()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid id = await CreateAsync(token, "E1", company);
             Guid other = await CreateAsync(token, "E2", (await _backend.SignInAsync()).CompanyGuid);
@@ -48,7 +46,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W2_SearchMergesIdsAndEmployeeIds()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             string shared = Guid.NewGuid().ToString("N");
             Guid first = await CreateAsync(token, shared);
             Guid second = await CreateAsync(token, shared);
@@ -69,7 +67,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W3_DeleteWorkerList()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var ids = new[] { await CreateAsync(token, "D1"), await CreateAsync(token, "D2") };
 
             await _service.DeleteWorkerListAsync(token, ids);
@@ -83,13 +81,13 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W4_EmploymentStatuses()
         {
-            Assert.Equal(new[] { "ACTIVE", "LEAVE" }, (await _service.GetEmploymentStatusListAsync(await TokenAsync())).Select(x => x.Code));
+            Assert.Equal(new[] { "ACTIVE", "LEAVE" }, (await _service.GetEmploymentStatusListAsync(await _backend.TokenAsync())).Select(x => x.Code));
         }
 
         [Fact]
         public async Task W5_WorkerFunctions()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid type = await _service.CreateWorkerFunctionTypeAsync(token, new WorkerFunctionTypeDto { Name = "Welder" });
             Guid worker = await CreateAsync(token, "F1"), other = await CreateAsync(token, "F2");
 
@@ -105,7 +103,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W6_WorkerFunctionTypes()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid id = await _service.CreateWorkerFunctionTypeAsync(token, new WorkerFunctionTypeDto { CompanyGuid = company, Name = "Driver" });
 
@@ -120,7 +118,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W7_ConnectedWorkers()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid worker = await CreateAsync(token, "C1", company);
 
@@ -136,7 +134,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W8_Custody()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             Guid worker = await CreateAsync(token, "K1"), other = await CreateAsync(token, "K2");
             Guid drill = Guid.NewGuid(), saw = Guid.NewGuid();
 
@@ -151,7 +149,7 @@ namespace IxveRix.Services.Sdk.Tests
         [Fact]
         public async Task W9_Sync()
         {
-            string token = await TokenAsync();
+            string token = await _backend.TokenAsync();
             long since = DateTime.UtcNow.Ticks;
             var company = Guid.NewGuid();
             Guid worker = await CreateAsync(token, "S1", company);
