@@ -45,7 +45,7 @@ namespace IxveRix.Backend.Stub
             On("POST", a + "UserListFull", r => Users(r.Session.CompanyGuid, false));
             On("POST", a + "UserListAll/{company}", r => Users(r["company"], false));
             On("POST", a + "UsersByRoles", r => Store.All("users")
-                .Where(u => u["Roles"].Any(role => r.Body.Any(x => Store.Same(role, (string)x)))).Select(Public));
+                .Where(u => u["Roles"].Any(role => r.Array.Any(x => Store.Same(role, (string)x)))).Select(Public));
             On("POST", a + "User", r => AddUser(r.Object));
             On("POST", a + "DeprecatedUser", r => AddUser(r.Object));
             On("PUT", a + "User", r => UpdateUser(r.Object));
@@ -76,7 +76,12 @@ namespace IxveRix.Backend.Stub
                 if ((string)user["Password"] != (string)r.Object["Password"]) throw new StubException(400, "The password is wrong.");
                 return SetPassword(user, r.Object);
             });
-            On("PUT", a + "PasswordWithToken", r => SetPassword(Store.Get("users", "Username", (string)r.Object["Username"]), r.Object));
+            On("PUT", a + "PasswordWithToken", r =>
+            {
+                var user = Store.Find("users", "ResetToken", r.Token) ?? throw new StubException(401, "The password recovery token is not valid.");
+                SetPassword(user, r.Object);
+                return Change("users", "Id", (string)user["Id"], new JObject { ["ResetToken"] = null });
+            }, anonymous: true);
             On("PUT", a + "ForgotPassword/{name}", r => SendResetLink(r["name"], null), anonymous: true);
             On("POST", a + "ForgotPasswordSendLink/{name}/{module}", r => SendResetLink(r["name"], r["module"]), anonymous: true);
             On("POST", a + "ValidatePasswordLink/{name}/{token}", r =>
@@ -139,8 +144,12 @@ namespace IxveRix.Backend.Stub
                 Domain = Store.Where("users", "CompanyGuid", r["company"]).Select(Domain).FirstOrDefault(x => x != null)
                     ?? throw new StubException(404, "The company has no domain.")
             });
-            On("GET", a + "ObfuscatedDomains", r => Store.All("users").Select(Domain).Where(x => x != null).Distinct()
-                .Select(x => new { Domain = x[0] + new string('*', x.LastIndexOf('.') - 1) + x.Substring(x.LastIndexOf('.')) }), anonymous: true);
+            On("GET", a + "ObfuscatedDomains", r => Store.All("users").Select(Domain).Where(x => !string.IsNullOrEmpty(x)).Distinct()
+                .Select(x =>
+                {
+                    int dot = x.LastIndexOf('.') > 0 ? x.LastIndexOf('.') : x.Length;
+                    return new { Domain = x[0] + new string('*', dot - 1) + x.Substring(dot) };
+                }), anonymous: true);
             On("GET", a + "Device/{serial}", r => Store.Get("devices", "DeviceSerial", r["serial"]));
             On("POST", a + "Device", r => Upsert("devices", "DeviceSerial", r.Object) != null);
             On("GET", a + "Device/{company}/{product}", r => Store.Where("devices", "CompanyGuid", r["company"]).Where(x => Store.Same(x["ProductId"], r["product"])));
@@ -235,7 +244,8 @@ namespace IxveRix.Backend.Stub
 
         // The entities of a kind changed after the ticks, in the shape of their *SyncDto.
         private IEnumerable<JObject> Changes(string kind, string ticks, params (string SyncField, string Field)[] fields) =>
-            Store.ChangedSince(kind, new DateTime(long.Parse(ticks), DateTimeKind.Utc)).Select(entry =>
+            Store.ChangedSince(kind, long.TryParse(ticks, out long since) && since >= 0 && since <= DateTime.MaxValue.Ticks
+                ? new DateTime(since, DateTimeKind.Utc) : throw new StubException(400, "The ticks are not a time.")).Select(entry =>
             {
                 var sync = new JObject { ["Type"] = entry.Change };
                 foreach (var (syncField, field) in fields.Where(x => entry.Value[x.Field] is JValue { Type: not JTokenType.Null }))

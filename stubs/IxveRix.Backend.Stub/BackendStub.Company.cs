@@ -1,5 +1,6 @@
 // Stand-in for the IxveRix Company service: companies, org units, areas, locations, the site
 // hierarchy, beacons, area tags, configurations and statuses.
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace IxveRix.Backend.Stub
@@ -19,11 +20,12 @@ namespace IxveRix.Backend.Stub
                 r.Object["CompanyId"] = Store.Entries("companies").Count + 1;
                 return Store.Add("companies", r.Object, "Id");
             });
-            On("PUT", c + "Company", r => { Store.Replace("companies", "Id", r.Object); return true; });
+            On("PUT", c + "Company", r => Store.Merge("companies", "Id", (string)r.Object["Id"], r.Object) != null);
             On("DELETE", c + "Company/{id}", r => Store.Merge("companies", "CompanyId", r["id"], new JObject { ["IsActive"] = false }) != null);
             On("POST", c + "UpdateCompanyLogo/{id}", r =>
             {
-                string fileName = SaveFile(r);
+                Store.Get("companies", "Id", r["id"]);
+                string fileName = SaveFile(r, r["id"] + "-");
                 Change("companies", "Id", r["id"], new JObject { ["LogoFileName"] = fileName });
                 return fileName;
             });
@@ -74,23 +76,23 @@ namespace IxveRix.Backend.Stub
 
             On("GET", c + "SiteHierarchy", r => SiteHierarchy(r.Session.CompanyGuid));
             On("GET", c + "SiteHierarchyForCompany/{company}", r => SiteHierarchy(r["company"]));
-            On("PUT", c + "SiteHierarchy", r => SetSiteHierarchy(r.Session.CompanyGuid, (JArray)r.Body));
-            On("PUT", c + "SiteHierarchyForCompany/{company}", r => SetSiteHierarchy(r["company"], (JArray)r.Body));
+            On("PUT", c + "SiteHierarchy", r => SetSiteHierarchy(r.Session.CompanyGuid, r.Array));
+            On("PUT", c + "SiteHierarchyForCompany/{company}", r => SetSiteHierarchy(r["company"], r.Array));
             On("GET", c + "SiteHierarchyElement/{id}", r => SiteElement(r["id"]).Element);
             On("POST", c + "SiteHierarchyElement", r =>
             {
                 var element = r.Object;
                 element["ElementGuid"] = Guid.NewGuid();
-                var siblings = element["ParentGuid"]?.Type == JTokenType.String
-                    ? (JArray)(SiteElement((string)element["ParentGuid"]).Element["ChildElements"] ??= new JArray())
-                    : SiteHierarchy(r.Session.CompanyGuid);
+                var parent = element["ParentGuid"]?.Type == JTokenType.String ? SiteElement((string)element["ParentGuid"]).Element : null;
+                var siblings = parent == null ? SiteHierarchy(r.Session.CompanyGuid)
+                    : parent["ChildElements"] as JArray ?? (JArray)(parent["ChildElements"] = new JArray());
                 siblings.Add(element);
                 return element["ElementGuid"];
             });
             On("PUT", c + "SiteHierarchyElement", r =>
             {
                 var element = SiteElement((string)r.Object["ElementGuid"]).Element;
-                element.Merge(r.Object);
+                element.Merge(r.Object, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
                 return element["ElementGuid"];
             });
             On("DELETE", c + "SiteHierarchyElement/{id}/{recursive}", r => SiteElement(r["id"]).Siblings.Remove(SiteElement(r["id"]).Element));
@@ -101,8 +103,7 @@ namespace IxveRix.Backend.Stub
             On("PUT", c + "BeaconConnection", r =>
             {
                 r.Object["Connected"] = true;
-                Store.Replace("beacons", "BeaconGuid", r.Object);
-                return true;
+                return Store.Merge("beacons", "BeaconGuid", (string)r.Object["BeaconGuid"], r.Object) != null;
             });
             On("POST", c + "ConnectedAreaListForCompany/{company}", r => ConnectedAreas().Where(x => Store.Same(x["CompanyGuid"], r["company"])));
             On("GET", c + "ConnectedArea/{id}", r => ConnectedAreas().FirstOrDefault(x => Store.Same(x["AreaGuid"], r["id"]))
@@ -151,17 +152,18 @@ namespace IxveRix.Backend.Stub
             return Store.Add(kind, r.Object, idField);
         }
 
-        // Stores the uploaded file under its name and answers the name.
-        private string SaveFile(StubRequest r)
+        // Stores the uploaded file under its name, after the prefix, and answers that name.
+        private string SaveFile(StubRequest r, string prefix = "")
         {
             var file = r.Form?.Files.FirstOrDefault() ?? throw new StubException(400, "A file is needed.");
+            string fileName = prefix + file.FileName;
             using var content = new MemoryStream();
             file.CopyTo(content);
-            var stored = new JObject { ["FileName"] = file.FileName, ["Content"] = content.ToArray() };
+            var stored = new JObject { ["FileName"] = fileName, ["Content"] = content.ToArray() };
             foreach (var field in r.Form) stored[field.Key] = field.Value.ToString();
-            if (Store.Find("files", "FileName", file.FileName) != null) Store.Remove("files", "FileName", file.FileName);
+            if (Store.Find("files", "FileName", fileName) != null) Store.Remove("files", "FileName", fileName);
             Store.Add("files", stored, null);
-            return file.FileName;
+            return fileName;
         }
 
         private (byte[], string) FileContent(string fileName)

@@ -13,7 +13,7 @@ namespace IxveRix.Backend.Stub
         {
             const string q = "equipment/";
             On("POST", q + "Equipment", r => Store.Add("equipment", r.Object, "EquipmentGuid"));
-            On("PUT", q + "Equipment", r => { Store.Replace("equipment", "EquipmentGuid", r.Object); return true; });
+            On("PUT", q + "Equipment", r => Store.Merge("equipment", "EquipmentGuid", (string)r.Object["EquipmentGuid"], r.Object) != null);
             On("GET", q + "Equipment/{id}", r => Store.Get("equipment", "EquipmentGuid", r["id"]));
             On("DELETE", q + "Product/{id}", r => { Store.Remove("equipment", "EquipmentGuid", r["id"]); return true; });
             On("POST", q + "EquipmentList", r => Store.Where("equipment", "CompanyGuid", r.Session.CompanyGuid));

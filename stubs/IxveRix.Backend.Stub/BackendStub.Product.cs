@@ -22,7 +22,7 @@ namespace IxveRix.Backend.Stub
             {
                 var conditions = (r.Object["OrConditions"] ?? new JArray()).ToList();
                 string code = (string)Store.Find("productTypes", "ProductTypeId", (string)m["ProductTypeId"])?["Code"];
-                return conditions.Count == 0 || conditions.Any(c => Store.Same(c["ProductTypeCode"], code));
+                return conditions.Count == 0 || conditions.Any(c => Holds(code, (string)c["OperatorCode"], new[] { (string)c["ProductTypeCode"] }));
             }));
             On("GET", p + "ProductModelByModelNumber/{company}/{number}", r => Store.Where("productModels", "CompanyGuid", r["company"])
                 .FirstOrDefault(x => Store.Same(x["ModelNumber"], r["number"])) ?? throw new StubException(404, "No model with that number."));
@@ -40,7 +40,10 @@ namespace IxveRix.Backend.Stub
             {
                 if (Store.Find("productModels", "ProductModelGuid", (string)r.Object["ProductModelGuid"]) == null) return false;
                 r.Object["CompanyGuid"] = r.Session.CompanyGuid;
-                Store.Add("favorites", r.Object, null);
+                if (!Store.Where("favorites", "CompanyGuid", r.Session.CompanyGuid).Any(x => Store.Same(x["ProductModelGuid"], (string)r.Object["ProductModelGuid"])))
+                {
+                    Store.Add("favorites", r.Object, null);
+                }
                 return true;
             });
             On("DELETE", p + "ProductModelFavorite/{model}", r =>

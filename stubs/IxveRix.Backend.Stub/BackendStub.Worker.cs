@@ -148,24 +148,23 @@ namespace IxveRix.Backend.Stub
         // Every condition and and-condition holds, and one of the or-conditions where there are any.
         private static bool Matches(JObject worker, JObject criteria)
         {
-            bool Holds(JToken condition)
-            {
-                var values = condition["Values"]?.Select(x => (string)x).ToArray() ?? Array.Empty<string>();
-                string value = (string)worker[(string)condition["FieldName"]];
-                return ((string)condition["OperatorCode"]) switch
-                {
-                    "EQUALTO" or "ANDEQUALTO" or "OREQUALTO" => values.Contains(value, StringComparer.OrdinalIgnoreCase),
-                    "NOTEQUALTO" or "ANDNOTEQUALTO" => !values.Contains(value, StringComparer.OrdinalIgnoreCase),
-                    "LESSTHAN" => string.CompareOrdinal(value, values.FirstOrDefault()) < 0,
-                    "GREATERTHAN" => string.CompareOrdinal(value, values.FirstOrDefault()) > 0,
-                    _ => throw new StubException(400, "Unknown operator " + condition["OperatorCode"])
-                };
-            }
+            bool Condition(JToken condition) => Holds((string)worker[(string)condition["FieldName"]], (string)condition["OperatorCode"],
+                condition["Values"]?.Select(x => (string)x).ToArray() ?? Array.Empty<string>());
 
             var all = (criteria["Conditions"] ?? new JArray()).Concat(criteria["AndConditions"] ?? new JArray());
             var any = (criteria["OrConditions"] ?? new JArray()).ToList();
-            return all.All(Holds) && (any.Count == 0 || any.Any(Holds));
+            return all.All(Condition) && (any.Count == 0 || any.Any(Condition));
         }
+
+        // Whether the value stands to the values as the search operator asks.
+        private static bool Holds(string value, string operatorCode, string[] values) => operatorCode switch
+        {
+            "EQUALTO" or "ANDEQUALTO" or "OREQUALTO" => values.Contains(value, StringComparer.OrdinalIgnoreCase),
+            "NOTEQUALTO" or "ANDNOTEQUALTO" => !values.Contains(value, StringComparer.OrdinalIgnoreCase),
+            "LESSTHAN" => string.CompareOrdinal(value, values.FirstOrDefault()) < 0,
+            "GREATERTHAN" => string.CompareOrdinal(value, values.FirstOrDefault()) > 0,
+            _ => throw new StubException(400, "Unknown operator " + operatorCode)
+        };
 
         private JObject FitTest(string kind, StubRequest r) =>
             Store.Where(kind, "WorkerGuid", r["worker"]).FirstOrDefault(x => Store.Same(x["Id"], r["id"]))

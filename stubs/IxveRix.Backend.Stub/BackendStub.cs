@@ -86,7 +86,7 @@ namespace IxveRix.Backend.Stub
         private void Crud(string resource, string kind, string idField, bool intId = false)
         {
             On("POST", resource, r => Store.Add(kind, r.Object, idField, intId));
-            On("PUT", resource, r => { Store.Replace(kind, idField, r.Object); return true; });
+            On("PUT", resource, r => Store.Merge(kind, idField, (string)r.Object[idField], r.Object) != null);
             On("GET", resource + "/{id}", r => Store.Get(kind, idField, r["id"]));
             On("DELETE", resource + "/{id}", r => { Store.Remove(kind, idField, r["id"]); return true; });
         }
@@ -128,6 +128,7 @@ namespace IxveRix.Backend.Stub
                 lock (_lock)
                 {
                     answer = Answer(request, segments, stubRequest);
+                    if (answer != null && answer is not ValueTuple<byte[], string>) answer = JsonConvert.SerializeObject(answer);
                 }
             }
             catch (StubException e)
@@ -155,7 +156,7 @@ namespace IxveRix.Backend.Stub
             else if (answer != null)
             {
                 context.Response.ContentType = "application/json";
-                await context.Response.WriteAsync(JsonConvert.SerializeObject(answer));
+                await context.Response.WriteAsync((string)answer);
             }
         }
 
@@ -179,7 +180,8 @@ namespace IxveRix.Backend.Stub
             string authorization = request.Headers.Authorization;
             if (authorization != null && authorization.StartsWith("Bearer "))
             {
-                stubRequest.Session = _sessions.GetValueOrDefault(authorization.Substring(7));
+                stubRequest.Token = authorization.Substring(7);
+                stubRequest.Session = _sessions.GetValueOrDefault(stubRequest.Token);
             }
             if (!route.Anonymous && stubRequest.Session == null)
             {

@@ -14,9 +14,13 @@ namespace IxveRix.Backend.Stub
 
         public JObject Object => Body as JObject ?? throw new StubException(400, "A JSON object body is needed.");
 
+        public JArray Array => Body as JArray ?? throw new StubException(400, "A JSON list body is needed.");
+
         public IFormCollection Form { get; set; }
 
         public IQueryCollection Query { get; set; }
+
+        public string Token { get; set; }
 
         public BackendStub.Session Session { get; set; }
 

@@ -98,6 +98,7 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.Equal(new[] { BackendFixture.UserName }, (await _service.GetUsersByRolesAsync(token, new List<string> { "3MAdmin" })).Select(x => x.Username));
             Assert.Contains(await _service.GetEnterpriseClientUserListAsync(token), x => x.Id == userId);
             Assert.Equal(new[] { BackendFixture.UserName }, (await _service.GetIamsDeviceApproverListAsync(token, CompanyGuid)).Select(x => x.Username));
+            await Assert.ThrowsAsync<BadRequestCommunicationException>(() => _service.GetUsersByRolesAsync(token, null));
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetUserByIdAsync(token, Guid.NewGuid()));
         }
 
@@ -143,14 +144,18 @@ namespace IxveRix.Services.Sdk.Tests
             await _service.UpdatePasswordAsync(userToken, new UpdatePasswordDataDto { Username = userName, Password = "Start-1", NewPassword = "Next-2" });
             await Assert.ThrowsAsync<BadRequestCommunicationException>(() =>
                 _service.UpdatePasswordAsync(userToken, new UpdatePasswordDataDto { Username = userName, Password = "Start-1", NewPassword = "x" }));
-            await _service.UpdatePasswordWithTokenAsync(token, new UpdatePasswordDataDto { Username = userName, NewPassword = "Last-3" });
-            Assert.NotNull(await _service.LoginAsync(new LoginDataDto { Username = userName, Password = "Last-3" }));
 
             await _service.ForgotPasswordAsync(userName);
             await _service.ForgotPasswordSendLinkAsync(userName, "EARFIT");
             string resetToken = (string)_backend.Backend.Store.Where("mails", "To", userName).Last()["Body"];
             await _service.ValidatePasswordLinkAsync(userName, resetToken);
             await Assert.ThrowsAsync<BadRequestCommunicationException>(() => _service.ValidatePasswordLinkAsync(userName, "other"));
+            await Assert.ThrowsAsync<UnauthorizedCommunicationException>(() =>
+                _service.UpdatePasswordWithTokenAsync(token, new UpdatePasswordDataDto { Username = userName, NewPassword = "Last-3" }));
+            await _service.UpdatePasswordWithTokenAsync(resetToken, new UpdatePasswordDataDto { Username = userName, NewPassword = "Last-3" });
+            Assert.NotNull(await _service.LoginAsync(new LoginDataDto { Username = userName, Password = "Last-3" }));
+            await Assert.ThrowsAsync<UnauthorizedCommunicationException>(() =>
+                _service.UpdatePasswordWithTokenAsync(resetToken, new UpdatePasswordDataDto { Username = userName, NewPassword = "Again-4" }));
 
             await _service.ForgotUsernameAsync(new ForgotUsernameDataDto { Email = userName });
             Assert.Equal(3, _backend.Backend.Store.Where("mails", "To", userName).Count());
@@ -182,6 +187,10 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.Equal(3, (await _service.GetAllRoles(token)).Count());
             Assert.Equal(new[] { "ClientSystemAdmin", "3MAdmin" }, (await _service.GetRolesForUser(token, adminId)).Select(x => x.Code));
             Assert.Empty(await _service.GetRolesForUser(token, userId));
+            await _service.UpdateUserAccountAsync(token, new UpdateUserDto { UserGuid = userId, Roles = new List<string> { "HelixUser" } });
+            Assert.Equal("HelixUser", Assert.Single(await _service.GetRolesForUser(token, userId)).Code);
+            Assert.Equal(userId, Assert.Single(await _service.GetUsersByRolesAsync(token, new List<string> { "HelixUser" })).Id);
+            await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetRolesForUser(token, Guid.NewGuid()));
             Assert.Equal(new[] { "ClientSystemAdmin", "3MAdmin" }, (await _service.GetRolesForCompany(token, CompanyGuid)).Select(x => x.Code));
             Assert.Equal("HelixUser", Assert.Single(await _service.GetRolesForModule(token, "HELIX")).Code);
         }
@@ -209,9 +218,11 @@ namespace IxveRix.Services.Sdk.Tests
         public async Task A11_Domains()
         {
             string token = await _backend.TokenAsync();
+            await _service.AddUserAsync(token, new AddUserDto { Username = "sol@intranet", CompanyGuid = Guid.NewGuid() });
 
             Assert.Equal("torrador.example", (await _service.GetDomainByCompanyAsync(token, CompanyGuid)).Domain);
             Assert.Contains(await _service.GetObfuscatedDomainsAsync(), x => x.Domain == "t*******.example");
+            Assert.Contains(await _service.GetObfuscatedDomainsAsync(), x => x.Domain == "i*******");
             Assert.Equal(CompanyGuid, await _service.GetCompanyByUserAsync(token, BackendFixture.UserName, "EARFIT"));
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetCompanyByUserAsync(token, BackendFixture.UserName, "HELIX"));
         }
@@ -242,6 +253,7 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.Equal(("Create", CompanyGuid), (changed.Type, changed.CompanyGuid));
             Assert.Contains((await _service.GetAuthChangedList(token, since, "EARFIT")).Users, x => x.UserGuid == userId);
             Assert.Empty((await _service.GetAuthChangedList(token, since, "HELIX")).Users);
+            await Assert.ThrowsAsync<BadRequestCommunicationException>(() => _service.GetAuthChangedList(token, -1));
         }
     }
 }

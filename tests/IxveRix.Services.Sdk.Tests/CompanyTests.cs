@@ -38,6 +38,7 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.Equal("Acme Ltd", (await _service.GetCompanyAsync(token, child)).Name);
             Assert.Equal(new[] { "Torrador" }, (await _service.GetCompanyListByModuleCodeAsync(token, "EARFIT")).Select(x => x.Name));
             Assert.True(await _service.DeactivateCompanyAsync(token, created.CompanyId));
+            Assert.True(await _service.UpdateCompanyAsync(token, created));
             Assert.DoesNotContain(await _service.GetCompanyListAsync(token), x => x.Id == child);
             Assert.Contains(await _service.GetCompanyListAllAsync(token), x => x.Id == child);
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetCompanyAsync(token, Guid.NewGuid()));
@@ -48,15 +49,23 @@ namespace IxveRix.Services.Sdk.Tests
         {
             string token = await _backend.TokenAsync();
             byte[] image = Encoding.ASCII.GetBytes("PNG image");
+            Guid other = await _service.CreateCompanyAsync(token, new CompanyDto { Name = "Brand" });
 
             string fileName = await _service.UpdateLogo(token, Torrador, "logo.png", new MemoryStream(image));
+            await _service.UpdateLogo(token, other, "logo.png", new MemoryStream(Encoding.ASCII.GetBytes("other")));
             var (content, contentType) = await _service.GetLogo(token, fileName);
 
             Assert.Equal(image, content);
             Assert.Equal("image/png", contentType);
             Assert.StartsWith(_backend.Root, await _service.GetArtifactStorageAccessAsync(token));
+            Assert.True(await _service.UpdateCompanyAsync(token, new CompanyDto { Id = other, Name = "Brand Ltd" }));
+            Assert.True(await _service.DeleteLogoAsync(token, other));
+            Assert.Equal(image, (await _service.GetLogo(token, fileName)).Item1);
             Assert.True(await _service.DeleteLogoAsync(token, Torrador));
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.DeleteLogoAsync(token, Torrador));
+            int files = _backend.Backend.Store.All("files").Count();
+            await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.UpdateLogo(token, Guid.NewGuid(), "logo.png", new MemoryStream(image)));
+            Assert.Equal(files, _backend.Backend.Store.All("files").Count());
         }
 
         [Fact]
@@ -195,10 +204,15 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.Equal(siteGuid, Assert.Single(await _service.GetSiteHierarchyTopLevelElementListAsync(token)).ElementGuid);
             Assert.Single(await _service.GetSiteHierarchyForCompanyAsync(token, company));
 
-            Guid added = await _service.CreateSiteElementAsync(token, new SiteElementDto { ElementName = "Booth", ParentGuid = hallGuid });
+            Guid added = await _service.CreateSiteElementAsync(token, new SiteElementDto { ElementName = "Booth", ParentGuid = bayGuid });
             Assert.Equal("Booth", (await _service.GetSiteElementAsync(token, added)).ElementName);
             Assert.Equal(added, await _service.UpdateSiteElementAsync(token, new SiteElementDto { ElementGuid = added, ElementName = "Cabin" }));
-            Assert.Contains(await _service.GetSiteHierarchyFlattenedElementListAsync(token), x => x.ElementName == "Cabin" && x.ParentGuid == hallGuid);
+            Assert.Contains(await _service.GetSiteHierarchyFlattenedElementListAsync(token), x => x.ElementName == "Cabin" && x.ParentGuid == bayGuid);
+            var hall = await _service.GetSiteElementAsync(token, hallGuid);
+            hall.ElementName = "Shed";
+            Assert.Equal(hallGuid, await _service.UpdateSiteElementAsync(token, hall));
+            Assert.Equal(new[] { "Site", "Shed", "Bay", "Cabin" }, (await _service.GetSiteHierarchyAsync(token)).Flatten().Select(x => x.ElementName));
+            await Assert.ThrowsAsync<BadRequestCommunicationException>(() => _service.UpdateSiteHierarchyAsync(token, null));
             Assert.True(await _service.DeleteSiteElementAsync(token, added));
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetSiteElementAsync(token, added));
         }
@@ -258,6 +272,7 @@ namespace IxveRix.Services.Sdk.Tests
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetConnectedAreaAsync(token, area));
 
             await _service.UpdateBeaconConnectionAsync(token, new BeaconDto { BeaconGuid = beacon, AreaGuid = area, Namespace = "press" });
+            Assert.True(await _service.UpdateBeaconAsync(token, new BeaconDto { BeaconGuid = beacon, AreaGuid = area, Namespace = "press" }));
 
             Assert.Equal(area, Assert.Single(await _service.GetConnectedAreaListForCompanyAsync(token, company)).AreaGuid);
             Assert.Equal("press", (await _service.GetConnectedAreaAsync(token, area)).Namespace);

@@ -57,6 +57,7 @@ namespace IxveRix.Services.Sdk.Tests
 
             Assert.Equal(new[] { "INSERVICE", "RETIRED" }, (await _service.GetEquipmentStatusListAsync(token)).Select(x => x.Code));
             Assert.True(await _service.UpdateEquipmentStatusAsync(token, new EquipmentStatusUpdateDto { EquipmentGuid = id, EquipmentStatusCode = "RETIRED" }));
+            Assert.True(await _service.UpdateEquipmentAsync(token, new EquipmentDto { EquipmentGuid = id, Name = "Pump" }));
             Assert.Equal("RETIRED", (string)_backend.Backend.Store.Find("equipment", "EquipmentGuid", id.ToString())["EquipmentStatusCode"]);
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() =>
                 _service.UpdateEquipmentStatusAsync(token, new EquipmentStatusUpdateDto { EquipmentGuid = id, EquipmentStatusCode = "LOST" }));
@@ -179,7 +180,7 @@ namespace IxveRix.Services.Sdk.Tests
 
             DosimetryResultDto result = await dosimeter.ImportMeasurementResultAsync(token, _backend.Root + "files/" + fileName);
 
-            Assert.Equal(("levels.csv", 3), (result.FileName, result.MeasurementCount));
+            Assert.Equal((fileName, 3), (result.FileName, result.MeasurementCount));
             await Assert.ThrowsAsync<BadRequestCommunicationException>(() => dosimeter.ImportMeasurementResultAsync(token, "http://127.0.0.1:9/levels.csv"));
         }
     }

@@ -60,6 +60,7 @@ namespace IxveRix.Services.Sdk.Tests
             string token = await _backend.TokenAsync();
             var company = Guid.NewGuid();
             Guid earmuff = await ModelAsync(token, 2, company, "E" + company);
+            Guid other = await ModelAsync(token, 3);
 
             var found = await _service.SearchProductModelListAsync(token, new AttributeSearchCriteriaDto
             {
@@ -68,6 +69,12 @@ namespace IxveRix.Services.Sdk.Tests
 
             Assert.Contains(found, x => x.ProductModelGuid == earmuff);
             Assert.DoesNotContain(found, x => x.ProductTypeId != 2);
+            var others = await _service.SearchProductModelListAsync(token, new AttributeSearchCriteriaDto
+            {
+                OrConditions = new[] { new AttributeSearchConditionDto { ProductTypeCode = "HEADBANDEARMUFFS", OperatorCode = "NOTEQUALTO" } }
+            });
+            Assert.Contains(others, x => x.ProductModelGuid == other);
+            Assert.DoesNotContain(others, x => x.ProductTypeId == 2);
             Assert.Equal(earmuff, (await _service.SearchProductModelByModelNumberAsync(token, company, "ME" + company)).ProductModelGuid);
         }
 
@@ -78,6 +85,7 @@ namespace IxveRix.Services.Sdk.Tests
             Guid company = (await _backend.SignInAsync()).CompanyGuid;
             Guid model = await ModelAsync(token, 3);
 
+            Assert.True(await _service.CreateProductModelFavoriteAsync(token, new AddProductModelFavoriteDto { ProductModelGuid = model }));
             Assert.True(await _service.CreateProductModelFavoriteAsync(token, new AddProductModelFavoriteDto { ProductModelGuid = model }));
             Assert.False(await _service.CreateProductModelFavoriteAsync(token, new AddProductModelFavoriteDto { ProductModelGuid = Guid.NewGuid() }));
             Assert.Equal(model, Assert.Single(await _service.GetProductModelFavoriteListAsync(token, company)).ProductModelGuid);

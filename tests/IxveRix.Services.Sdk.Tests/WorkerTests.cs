@@ -62,6 +62,10 @@ namespace IxveRix.Services.Sdk.Tests
                 AndConditions = new[] { new WorkerSearchConditionDto { FieldName = "WorkerGuid", OperatorCode = "NOTEQUALTO", Values = new[] { first.ToString() } } }
             });
             Assert.Equal(second, Assert.Single(byCriteria).WorkerGuid);
+            await Assert.ThrowsAsync<BadRequestCommunicationException>(() => _service.SearchWorkerListAsync(token, new WorkerSearchCriteriaDto
+            {
+                Conditions = new[] { new WorkerSearchConditionDto { FieldName = "Identifier", OperatorCode = "LIKE", Values = new[] { shared } } }
+            }));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace IxveRix.Services.Sdk.DTO
 {
@@ -7,5 +8,7 @@ namespace IxveRix.Services.Sdk.DTO
         public Guid UserGuid { get; set; }
 
         public string Username { get; set; }
+
+        public List<string> Roles { get; set; }
     }
 }
