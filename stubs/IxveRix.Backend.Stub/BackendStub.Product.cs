@@ -40,7 +40,7 @@ namespace IxveRix.Backend.Stub
             {
                 if (Store.Find("productModels", "ProductModelGuid", (string)r.Object["ProductModelGuid"]) == null) return false;
                 r.Object["CompanyGuid"] = r.Session.CompanyGuid;
-                if (!Store.Where("favorites", "CompanyGuid", r.Session.CompanyGuid).Any(x => Store.Same(x["ProductModelGuid"], (string)r.Object["ProductModelGuid"])))
+                if (Favorite(r.Session.CompanyGuid, (string)r.Object["ProductModelGuid"]) == null)
                 {
                     Store.Add("favorites", r.Object, null);
                 }
@@ -48,7 +48,7 @@ namespace IxveRix.Backend.Stub
             });
             On("DELETE", p + "ProductModelFavorite/{model}", r =>
             {
-                var favorite = Store.Where("favorites", "CompanyGuid", r.Session.CompanyGuid).FirstOrDefault(x => Store.Same(x["ProductModelGuid"], r["model"]));
+                var favorite = Favorite(r.Session.CompanyGuid, r["model"]);
                 if (favorite == null) return false;
                 Store.Entries("favorites").RemoveAll(x => x.Value == favorite);
                 return true;
@@ -126,6 +126,9 @@ namespace IxveRix.Backend.Stub
                 Artifacts = Changes("artifacts", r["ticks"], ("ArtifactGuid", "ArtifactGuid"))
             });
         }
+
+        private JObject Favorite(string companyGuid, string productModelGuid) =>
+            Store.Where("favorites", "CompanyGuid", companyGuid).FirstOrDefault(x => Store.Same(x["ProductModelGuid"], productModelGuid));
 
         // The product type with the id and every type below it.
         private List<JObject> ProductTypeTree(string productTypeId)
