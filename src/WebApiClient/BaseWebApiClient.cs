@@ -48,6 +48,7 @@ namespace IxveRix.Services.Sdk
         public async Task<(byte[] Content, string ContentTypeString)> GetArtifactContentAsync(string relativeUri, HttpMethod method, string token)
         {
             HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, null);
+            await InterpretResponseMessageAsync(responseMessage);
             byte[] responseContent = await responseMessage.Content.ReadAsByteArrayAsync();
             MediaTypeHeaderValue contentType = responseMessage.Content.Headers.ContentType;
             return (responseContent, contentType.ToString());

@@ -13,6 +13,7 @@ namespace IxveRix.Services.Sdk.Helpers
         private static string _appClientSecret;
         private static string _keyVaultUrl;
         private static ConcurrentDictionary<string, string> _secretsDictionary;
+        private static readonly object _secretsLock = new object();
 
 
         private static string AppClientSecret
@@ -53,9 +54,12 @@ namespace IxveRix.Services.Sdk.Helpers
 
         public static string GetKeyValue(string key)
         {
-            if (_secretsDictionary == null || !_secretsDictionary.Any())
+            lock (_secretsLock)
             {
-                GetSecrets();
+                if (_secretsDictionary == null || !_secretsDictionary.Any())
+                {
+                    GetSecrets();
+                }
             }
 
             if (_secretsDictionary == null || !_secretsDictionary.Any())
@@ -73,27 +77,29 @@ namespace IxveRix.Services.Sdk.Helpers
 
         private static void GetSecrets()
         {
-            _secretsDictionary = new ConcurrentDictionary<string, string>();
+            var secretsDictionary = new ConcurrentDictionary<string, string>();
             var kv = new KeyVaultClient(GetAccessTokenAsync);
             var task = kv.GetSecretsAsync(KeyVaultUrl);
             var result = task.GetAwaiter().GetResult();
-            AddItemsToDictionaryUsingClient(kv, result);
+            AddItemsToDictionaryUsingClient(kv, result, secretsDictionary);
 
             while (!string.IsNullOrEmpty(result.NextPageLink))
             {
                 var task2 = kv.GetSecretsNextAsync(result.NextPageLink);
                 result = task2.GetAwaiter().GetResult();
-                AddItemsToDictionaryUsingClient(kv, result);
+                AddItemsToDictionaryUsingClient(kv, result, secretsDictionary);
             }
+
+            _secretsDictionary = secretsDictionary;
         }
 
-        private static void AddItemsToDictionaryUsingClient(KeyVaultClient kv, Microsoft.Rest.Azure.IPage<Microsoft.Azure.KeyVault.Models.SecretItem> items)
+        private static void AddItemsToDictionaryUsingClient(KeyVaultClient kv, Microsoft.Rest.Azure.IPage<Microsoft.Azure.KeyVault.Models.SecretItem> items, ConcurrentDictionary<string, string> secretsDictionary)
         {
             foreach (var item in items)
             {
                 var pid = item.Identifier;
                 var task = kv.GetSecretAsync(pid.ToString());
-                _secretsDictionary.TryAdd(pid.Name, task.Result.Value);
+                secretsDictionary.TryAdd(pid.Name, task.Result.Value);
             }
         }
 

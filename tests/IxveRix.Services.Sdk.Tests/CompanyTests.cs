@@ -62,6 +62,7 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.True(await _service.DeleteLogoAsync(token, other));
             Assert.Equal(image, (await _service.GetLogo(token, fileName)).Item1);
             Assert.True(await _service.DeleteLogoAsync(token, Torrador));
+            await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.GetLogo(token, fileName));
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.DeleteLogoAsync(token, Torrador));
             int files = _backend.Backend.Store.All("files").Count();
             await Assert.ThrowsAsync<NotFoundCommunicationException>(() => _service.UpdateLogo(token, Guid.NewGuid(), "logo.png", new MemoryStream(image)));
