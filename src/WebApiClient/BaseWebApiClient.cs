@@ -97,8 +97,7 @@ namespace IxveRix.Services.Sdk
             {
                 using StreamReader streamReader = new StreamReader(responseStream);
                 using JsonTextReader reader = new JsonTextReader(streamReader);
-                TResponseData result = JsonSerializer.CreateDefault().Deserialize<TResponseData>(reader);
-                return result;
+                return JsonSerializer.CreateDefault().Deserialize<TResponseData>(reader);
             }
             finally
             {

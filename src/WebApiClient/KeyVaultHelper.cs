@@ -79,14 +79,12 @@ namespace IxveRix.Services.Sdk.Helpers
         {
             var secretsDictionary = new ConcurrentDictionary<string, string>();
             var kv = new KeyVaultClient(GetAccessTokenAsync);
-            var task = kv.GetSecretsAsync(KeyVaultUrl);
-            var result = task.GetAwaiter().GetResult();
+            var result = kv.GetSecretsAsync(KeyVaultUrl).GetAwaiter().GetResult();
             AddItemsToDictionaryUsingClient(kv, result, secretsDictionary);
 
             while (!string.IsNullOrEmpty(result.NextPageLink))
             {
-                var task2 = kv.GetSecretsNextAsync(result.NextPageLink);
-                result = task2.GetAwaiter().GetResult();
+                result = kv.GetSecretsNextAsync(result.NextPageLink).GetAwaiter().GetResult();
                 AddItemsToDictionaryUsingClient(kv, result, secretsDictionary);
             }
 
@@ -97,9 +95,9 @@ namespace IxveRix.Services.Sdk.Helpers
         {
             foreach (var item in items)
             {
-                var pid = item.Identifier;
-                var task = kv.GetSecretAsync(pid.ToString());
-                secretsDictionary.TryAdd(pid.Name, task.Result.Value);
+                var secretIdentifier = item.Identifier;
+                var task = kv.GetSecretAsync(secretIdentifier.ToString());
+                secretsDictionary.TryAdd(secretIdentifier.Name, task.Result.Value);
             }
         }
 

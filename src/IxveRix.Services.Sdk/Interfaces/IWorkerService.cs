@@ -209,7 +209,7 @@ namespace IxveRix.Services.Sdk.Interfaces
         /// </summary>
         Task<bool> UpdateWorkerEquipmentInCustodyAsync(string token, Guid workerId, IEnumerable<CustodyEquipmentDto> custodyEquipment);
 
-        Task<bool> UpdateEquipmentCustodyListAsync(string token, List<WorkerEquipmentCustodyDto> custodyEqipmentList);
+        Task<bool> UpdateEquipmentCustodyListAsync(string token, List<WorkerEquipmentCustodyDto> custodyEquipmentList);
 
         #endregion
     }

@@ -28,13 +28,11 @@ namespace IxveRix.Services.Sdk.Services
                     return new ServiceStatusDto { IsAlive = true };
                 }
 
-                var errorResult = new ServiceStatusDto
+                return new ServiceStatusDto
                 {
                     IsAlive = false,
                     Error = await response.Content.ReadAsStringAsync()
                 };
-
-                return errorResult;
             }
             catch (Exception e)
             {

@@ -399,9 +399,7 @@ namespace IxveRix.Services.Sdk.Services
         {
             var siteHierarchyElementList = await GetSiteHierarchyFlattenedElementListAsync(token);
 
-            var vsTransientTopLevelNodes = siteHierarchyElementList.Where(x => !x.ParentGuid.HasValue).ToArray();
-
-            return vsTransientTopLevelNodes;
+            return siteHierarchyElementList.Where(x => !x.ParentGuid.HasValue).ToArray();
         }
 
         public async Task<IReadOnlyCollection<SiteElementDto>> GetSiteHierarchyFlattenedElementListAsync(string token, Guid? companyId = default(Guid?))
@@ -410,17 +408,17 @@ namespace IxveRix.Services.Sdk.Services
 
             var siteHierarchyElementList = !companyId.HasValue ? (await GetSiteHierarchyAsync(token)).ToList() : (await GetSiteHierarchyForCompanyAsync(token, companyId.Value)).ToList();
 
-            var idList = new List<SiteElementDto>();
+            var elementList = new List<SiteElementDto>();
 
             foreach (var item in siteHierarchyElementList)
             {
                 if (item.ElementGuid.HasValue && elementIdSet.Add(item.ElementGuid.Value))
-                    idList.Add(item);
+                    elementList.Add(item);
             }
 
-            for (var i = 0; i < idList.Count; i++)
+            for (var i = 0; i < elementList.Count; i++)
             {
-                var element = idList[i];
+                var element = elementList[i];
 
                 element.ChildElements = element.ChildElements ?? new SiteElementDto[] { };
 
@@ -430,11 +428,11 @@ namespace IxveRix.Services.Sdk.Services
                     child.ParentName = element.ElementName;
 
                     if (child.ElementGuid.HasValue && elementIdSet.Add(child.ElementGuid.Value))
-                        idList.Add(child);
+                        elementList.Add(child);
                 }
             }
 
-            return idList;
+            return elementList;
         }
 
         public async Task<SiteElementDto> GetSiteElementAsync(string token, Guid elementId)
@@ -540,9 +538,9 @@ namespace IxveRix.Services.Sdk.Services
             return await SendRequestAsync<CompanyConfigDto>("CompanyConfiguration/" + companyGuid, HttpMethod.Get, token);
         }
 
-        public async Task<bool> UpdateCompanyConfigurationAsync(string token, CompanyConfigDto companyConfigDtoDto)
+        public async Task<bool> UpdateCompanyConfigurationAsync(string token, CompanyConfigDto companyConfigDto)
         {
-            return await SendRequestAsync<bool>("CompanyConfiguration", HttpMethod.Put, token, content: companyConfigDtoDto);
+            return await SendRequestAsync<bool>("CompanyConfiguration", HttpMethod.Put, token, content: companyConfigDto);
         }
 
         public async Task<IReadOnlyCollection<CompanyConfigDto>> GetAllCompanyConfigurationsAsync(string token)

@@ -11,7 +11,7 @@ namespace IxveRix.Services.Sdk.Services
         {
         }
 
-        public DiagnosticService(IWebApiClient apiClent) : base(apiClent)
+        public DiagnosticService(IWebApiClient apiClient) : base(apiClient)
         {
         }
 

@@ -12,7 +12,7 @@ namespace IxveRix.Services.Sdk.Services
         {
         }
 
-        public DosimeterService(IWebApiClient apiClent) : base(apiClent)
+        public DosimeterService(IWebApiClient apiClient) : base(apiClient)
         {
         }
 

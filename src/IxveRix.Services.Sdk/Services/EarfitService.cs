@@ -14,7 +14,7 @@ namespace IxveRix.Services.Sdk.Services
         {
         }
 
-        public EarfitService(IWebApiClient apiClent) : base(apiClent)
+        public EarfitService(IWebApiClient apiClient) : base(apiClient)
         {
         }
 
@@ -75,10 +75,10 @@ namespace IxveRix.Services.Sdk.Services
         {
             var subUrl = $"employees/{workerId}/custom-fit-tests";
 
-            var customFitTestTask =
+            var customFitTests =
                 await SendRequestAsync<CustomFitTestResultDto[]>(subUrl, HttpMethod.Post, token, new[] { fitTestDto });
 
-            return customFitTestTask[0].Id;
+            return customFitTests[0].Id;
         }
 
         public async Task UpdateCustomFitTestAsync(string token, Guid workerId, CustomFitTestResultDto fitTestDto)

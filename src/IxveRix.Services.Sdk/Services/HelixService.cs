@@ -12,7 +12,7 @@ namespace IxveRix.Services.Sdk.Services
         {
         }
 
-        public HelixService(IWebApiClient apiClent) : base(apiClent)
+        public HelixService(IWebApiClient apiClient) : base(apiClient)
         {
         }
 

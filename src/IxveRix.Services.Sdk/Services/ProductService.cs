@@ -16,14 +16,14 @@ namespace IxveRix.Services.Sdk.Services
         {
         }
 
-        public ProductService(IWebApiClient apiClent) : base(apiClent)
+        public ProductService(IWebApiClient apiClient) : base(apiClient)
         {
         }
 
         public Task<IReadOnlyCollection<ProductModelDto>> GetProductModelListAsync(string token)
         {
-            const string relativeServicApiUrl = "ProductModelList";
-            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServicApiUrl,
+            const string relativeServiceApiUrl = "ProductModelList";
+            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServiceApiUrl,
                 httpMethod: HttpMethod.Post,
                 token: token);
         }
@@ -53,9 +53,9 @@ namespace IxveRix.Services.Sdk.Services
         /// <returns>Collection of ProductModelDTO.</returns>
         public Task<IReadOnlyCollection<ProductModelDto>> GetProductModelListAsync(string token, IReadOnlyCollection<string> productSkuList)
         {
-            const string relativeServicApiUrl =
+            const string relativeServiceApiUrl =
                 "ProductModelListByProductModels";
-            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServicApiUrl,
+            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServiceApiUrl,
                 httpMethod: HttpMethod.Post,
                 token: token, content: productSkuList);
         }
@@ -70,10 +70,10 @@ namespace IxveRix.Services.Sdk.Services
         public Task<IReadOnlyCollection<ProductModelDto>> SearchProductModelListAsync(string token,
             AttributeSearchCriteriaDto criteriaDto)
         {
-            const string relativeServicApiUrl = "ProductModelSearch";
+            const string relativeServiceApiUrl = "ProductModelSearch";
             // since we're using POST so that we can pass a message body, NOT for updating any 
             // data -> execute the HTTP method POST with the passed message body for the given criteria
-            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServicApiUrl,
+            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServiceApiUrl,
                 httpMethod: HttpMethod.Post,
                 token: token, content: criteriaDto);
         }
@@ -107,15 +107,14 @@ namespace IxveRix.Services.Sdk.Services
 
         public Task<ProductModelDto> GetProductModelAsync(string token, string modelSku)
         {
-            string relativeServicApiUrl = "ProductModel/" + modelSku;
-            return SendRequestAsync<ProductModelDto>(requestUri: relativeServicApiUrl, httpMethod: HttpMethod.Get, token: token);
+            string relativeServiceApiUrl = "ProductModel/" + modelSku;
+            return SendRequestAsync<ProductModelDto>(requestUri: relativeServiceApiUrl, httpMethod: HttpMethod.Get, token: token);
         }
 
         public Task<ProductModelDto> GetProductModelAsync(string token, Guid modelId)
         {
-            string relativeServicApiUrl =
-                "ProductModel/" + $"{modelId}";
-            return SendRequestAsync<ProductModelDto>(requestUri: relativeServicApiUrl, httpMethod: HttpMethod.Get, token: token);
+            string relativeServiceApiUrl = $"ProductModel/{modelId}";
+            return SendRequestAsync<ProductModelDto>(requestUri: relativeServiceApiUrl, httpMethod: HttpMethod.Get, token: token);
         }
 
         /// <summary>
@@ -125,8 +124,8 @@ namespace IxveRix.Services.Sdk.Services
         /// <returns>Product whose model number matches modelNumber</returns>
         public Task<ProductModelDto> GetProductModelByModelNumberAsync(string token, string modelNumber)
         {
-            string relativeServicApiUrl = "ProductModel/" + modelNumber;
-            return SendRequestAsync<ProductModelDto>(requestUri: relativeServicApiUrl, httpMethod: HttpMethod.Get, token: token);
+            string relativeServiceApiUrl = "ProductModel/" + modelNumber;
+            return SendRequestAsync<ProductModelDto>(requestUri: relativeServiceApiUrl, httpMethod: HttpMethod.Get, token: token);
         }
 
         /// <summary>
@@ -136,9 +135,9 @@ namespace IxveRix.Services.Sdk.Services
         /// <returns>List of products whose guids are present in productIDList</returns>
         public Task<IReadOnlyCollection<ProductModelDto>> GetProductModelListAsync(string token, IReadOnlyCollection<Guid> productIdList)
         {
-            var relativeServicApiUrl =
+            var relativeServiceApiUrl =
                 "ProductModelListByProductModelGuids";
-            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServicApiUrl,
+            return SendRequestAsync<IReadOnlyCollection<ProductModelDto>>(requestUri: relativeServiceApiUrl,
                 httpMethod: HttpMethod.Post,
                 token: token,
                 content: productIdList as Guid[] ?? productIdList.ToArray());
@@ -176,10 +175,9 @@ namespace IxveRix.Services.Sdk.Services
         /// <remarks>returns true if row is deleted otherwise, returns false</remarks>
         public Task<bool> DeleteProductModelAsync(string token, Guid modelId)
         {
-            var relativeServicApiUrl =
-                "ProductModel" + $"/{modelId}";
+            var relativeServiceApiUrl = $"ProductModel/{modelId}";
 
-            return SendRequestAsync<bool>(requestUri: relativeServicApiUrl, httpMethod: HttpMethod.Delete, token: token);
+            return SendRequestAsync<bool>(requestUri: relativeServiceApiUrl, httpMethod: HttpMethod.Delete, token: token);
         }
 
         /// <summary>
@@ -272,8 +270,8 @@ namespace IxveRix.Services.Sdk.Services
         /// <returns>Will create the favorite model based on the authenticated user and model Id passed.  A true response will be returned if the create is successful and false if the user and/or company is not found or is missing base rate card</returns>
         public Task<bool> CreateProductModelFavoriteAsync(string token, AddProductModelFavoriteDto productModel)
         {
-            const string relativeServicApiUrl = "ProductModelFavorite";
-            return SendRequestAsync<bool>(requestUri: relativeServicApiUrl, httpMethod: HttpMethod.Post, token: token, content: productModel);
+            const string relativeServiceApiUrl = "ProductModelFavorite";
+            return SendRequestAsync<bool>(requestUri: relativeServiceApiUrl, httpMethod: HttpMethod.Post, token: token, content: productModel);
         }
 
         public async Task<IReadOnlyCollection<ProductModelDto>> GetHearingProtectorListAsync(string token)
@@ -284,31 +282,30 @@ namespace IxveRix.Services.Sdk.Services
             var result = new List<ProductTypeDto> { basicProtectorType };
             for (int i = 0; i < result.Count; ++i)
             {
-                var parentType = result[index: i];
+                var parentType = result[i];
                 var childrenList = productTypes.Where(x =>
                     (!string.IsNullOrWhiteSpace(x.Code)) && (x.ParentProductTypeId == parentType.ProductTypeId));
                 result.AddRange(collection: childrenList);
             }
 
-            var protectorSearciCriteria = result.Select(selector: protectorType => new AttributeSearchConditionDto
+            var protectorSearchCriteria = result.Select(selector: protectorType => new AttributeSearchConditionDto
             {
                 ProductTypeCode = protectorType.Code,
                 OperatorCode = IxveRixCodes.OperatorCode.EqualTo
             }).ToArray();
-            var cretiriaDto = new AttributeSearchCriteriaDto
+            var criteriaDto = new AttributeSearchCriteriaDto
             {
-                OrConditions = protectorSearciCriteria
+                OrConditions = protectorSearchCriteria
             };
 
-            var productModelDtos = await SearchProductModelListAsync(token: token, criteriaDto: cretiriaDto);
-            return productModelDtos;
+            return await SearchProductModelListAsync(token: token, criteriaDto: criteriaDto);
         }
 
         public Task<ProductPropertyTypeDto> GetProductPropertyTypeAsync(string token, string typeCode)
         {
-            var relativeServicApiUrl = "ProductPropertyType/" + typeCode;
+            var relativeServiceApiUrl = "ProductPropertyType/" + typeCode;
 
-            return SendRequestAsync<ProductPropertyTypeDto>(requestUri: relativeServicApiUrl, httpMethod: HttpMethod.Get, token: token);
+            return SendRequestAsync<ProductPropertyTypeDto>(requestUri: relativeServiceApiUrl, httpMethod: HttpMethod.Get, token: token);
         }
 
         public Task<ProductPropertyDto[]> GetProductModelPropertyListAsync(string token, Guid modelId)

@@ -135,7 +135,7 @@ namespace IxveRix.Services.Sdk.Services
 		/// <param name="method">The method.</param>
 		/// <param name="token">The token.</param>
 		/// <returns></returns>
-		protected Task<(byte[] buf, string contentType)> GetArtifactContentAsync(
+		protected Task<(byte[] content, string contentType)> GetArtifactContentAsync(
 			string relativeUri,
 			HttpMethod method,
 			string token)

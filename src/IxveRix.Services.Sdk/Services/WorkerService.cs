@@ -31,9 +31,9 @@ namespace IxveRix.Services.Sdk.Services
 		/// <summary>
 		/// Creates a new instance of the <see cref="WorkerService" /> class.
 		/// </summary>
-		/// <param name="apiClent"></param>
-		public WorkerService(IWebApiClient apiClent)
-			: base(apiClent)
+		/// <param name="apiClient"></param>
+		public WorkerService(IWebApiClient apiClient)
+			: base(apiClient)
 		{
 		}
 
@@ -536,14 +536,14 @@ namespace IxveRix.Services.Sdk.Services
 		/// Updates the worker equipment custody list.
 		/// </summary>
 		/// <param name="token">The token.</param>
-		/// <param name="custodyEqipmentList">The custody eqipment list.</param>
+		/// <param name="custodyEquipmentList">The custody equipment list.</param>
 		/// <returns></returns>
 		public Task<bool> UpdateEquipmentCustodyListAsync(string token,
-			List<WorkerEquipmentCustodyDto> custodyEqipmentList)
+			List<WorkerEquipmentCustodyDto> custodyEquipmentList)
 		{
 			const string relativeUri = "EquipmentInCustodyList";
 
-			return SendRequestAsync<bool>(relativeUri, HttpMethod.Put, token, custodyEqipmentList);
+			return SendRequestAsync<bool>(relativeUri, HttpMethod.Put, token, custodyEquipmentList);
 		}
 
 		#endregion

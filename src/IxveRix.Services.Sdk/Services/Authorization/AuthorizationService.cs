@@ -15,8 +15,8 @@ namespace IxveRix.Services.Sdk.Services.Authorization
             : base(baseUrl)
         {
         }
-        public AuthorizationService(IWebApiClient apiClent)
-           : base(apiClent)
+        public AuthorizationService(IWebApiClient apiClient)
+           : base(apiClient)
         {
         }
 
