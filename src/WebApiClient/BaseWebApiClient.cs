@@ -23,7 +23,7 @@ namespace IxveRix.Services.Sdk
         public async Task SendRawRequestAsync(string relativeUri, HttpMethod method, string token, object requestData = null)
         {
             HttpContent requestContent = requestData == null ? null : GetRawRequestContent(requestData);
-            HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, requestContent);
+            using HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, requestContent);
             await InterpretResponseMessageAsync(responseMessage);
         }
 
@@ -47,11 +47,11 @@ namespace IxveRix.Services.Sdk
 
         public async Task<(byte[] Content, string ContentTypeString)> GetArtifactContentAsync(string relativeUri, HttpMethod method, string token)
         {
-            HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, null);
+            using HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, null);
             await InterpretResponseMessageAsync(responseMessage);
             byte[] responseContent = await responseMessage.Content.ReadAsByteArrayAsync();
             MediaTypeHeaderValue contentType = responseMessage.Content.Headers.ContentType;
-            return (responseContent, contentType.ToString());
+            return (responseContent, contentType?.ToString());
         }
 
         private string TryFormatJsonText(string unformattedJsonText)
@@ -89,7 +89,7 @@ namespace IxveRix.Services.Sdk
 
         private async Task<TResponseData> SendRequestAndGetAsync<TResponseData>(string relativeUri, HttpMethod method, string token, HttpContent content)
         {
-            HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, content).ConfigureAwait(continueOnCapturedContext: false);
+            using HttpResponseMessage responseMessage = await SendRequestAsync(relativeUri, method, token, content).ConfigureAwait(continueOnCapturedContext: false);
             await InterpretResponseMessageAsync(responseMessage);
 
             Stream responseStream = await responseMessage.Content.ReadAsStreamAsync().ConfigureAwait(continueOnCapturedContext: false);

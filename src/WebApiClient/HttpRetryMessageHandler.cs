@@ -28,9 +28,10 @@ namespace IxveRix.Services.Sdk
                     .Or<TaskCanceledException>()
                     .OrResult<HttpResponseMessage>(_responseFilteringFunction)
                     .WaitAndRetryAsync(_retriesCount,
-                        retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)));
+                        retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)),
+                        (outcome, waitDuration) => outcome.Result?.Dispose());
 
-            return retryPolicy.ExecuteAsync(() => base.SendAsync(request, cancellationToken));
+            return retryPolicy.ExecuteAsync(token => base.SendAsync(request, token), cancellationToken);
         }
 
     }

@@ -113,9 +113,9 @@ namespace IxveRix.Services.Sdk.Helpers
             {
                 return ConfigurationManager.AppSettings[settingName] ?? string.Empty;
             }
-            catch (Exception)
+            catch (Exception exception)
             {
-                return string.Empty;
+                throw new ConfigurationErrorsException("Unable to read app setting " + settingName, exception);
             }
         }
 

@@ -57,6 +57,9 @@ namespace IxveRix.Services.Sdk.Tests
 
             Assert.Equal(image, content);
             Assert.Equal("image/png", contentType);
+            var (noContent, noContentType) = await new CompanyService(new WebApiClient(RetryTests.StartListener(204).Url)).GetLogo(token, fileName);
+            Assert.Empty(noContent);
+            Assert.Null(noContentType);
             Assert.StartsWith(_backend.Root, await _service.GetArtifactStorageAccessAsync(token));
             Assert.True(await _service.UpdateCompanyAsync(token, new CompanyDto { Id = other, Name = "Brand Ltd" }));
             Assert.True(await _service.DeleteLogoAsync(token, other));

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.Net;
 using System.Runtime.CompilerServices;
 using System.Net.Http;
@@ -33,8 +35,21 @@ namespace IxveRix.Services.Sdk.Tests
             Assert.Equal(1, requests.Value);
         }
 
-        // Answers the statuses given in turn, then 200 "ok"; the counter counts the requests.
-        private static (string Url, StrongBox<int> Requests) StartListener(params int[] statuses)
+        [Fact]
+        public async Task StopsWhenTheRequestTimesOut()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var watch = Stopwatch.StartNew();
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() =>
+                new WebApiClientWithRetries($"http://127.0.0.1:{((IPEndPoint)silent.LocalEndpoint).Port}/", 1).SendRawRequestAsync<string>("value", HttpMethod.Get, null));
+            Assert.True(watch.Elapsed < TimeSpan.FromSeconds(5), watch.Elapsed.ToString());
+            silent.Stop();
+        }
+
+        // Answers the statuses given in turn (204 with no body and no content type), then 200 "ok"; the counter counts the requests.
+        internal static (string Url, StrongBox<int> Requests) StartListener(params int[] statuses)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -54,8 +69,11 @@ namespace IxveRix.Services.Sdk.Tests
                     requests.Value++;
                     byte[] body = Encoding.UTF8.GetBytes(status == 200 ? "\"ok\"" : "failed");
                     context.Response.StatusCode = status;
-                    context.Response.ContentType = "application/json";
-                    await context.Response.OutputStream.WriteAsync(body);
+                    if (status != 204)
+                    {
+                        context.Response.ContentType = "application/json";
+                        await context.Response.OutputStream.WriteAsync(body);
+                    }
                     context.Response.Close();
                 }
             });
